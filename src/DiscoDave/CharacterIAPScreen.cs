@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Atlas;
 using FENBENOR;
-using DG.Tweening;
 using FENBENOR.IAP;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,8 +4,6 @@ using FENBENOR;
 using System;
 using Atlas;
 using SmartLocalization;
-using SimpleJSON;
-using FENBENOR.FakeStore;
 
 namespace DiscoDave
 {
@@ -251,6 +249,7 @@ namespace DiscoDave
 
         void OnApplicationQuit()
         {
+            _navigationAnalytics.LogSession();
             _playerProfile.Save();
             UpdateSocialLoginPreference();
             Resources.UnloadUnusedAssets();
@@ -282,6 +281,7 @@ namespace DiscoDave
 
         void Suspend()
         {
+            _navigationAnalytics.LogSession();
             _playerProfile.Save();
 
             // Pause the game, if needed

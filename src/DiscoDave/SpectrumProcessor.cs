@@ -5,7 +5,6 @@
  * Activating it registers it with the scene's Board.
  */
 using UnityEngine;
-using UnityEngine.Assertions.Must;
 
 namespace DiscoDave
 {
