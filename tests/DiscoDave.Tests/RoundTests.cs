@@ -1,0 +1,136 @@
+/*
+ * A round as the player meets it: bouncing on the board, scoring and combos, the revive offer, the
+ * game-over payout, pausing, the tutorial and the character's theme.
+ */
+using UnityEngine;
+using Xunit;
+
+namespace DiscoDave.Tests
+{
+	public class RoundTests : HostTest
+	{
+		[Fact]
+		public void LandingsOnTargetScoreTheComboAndAWrongColourEndsTheRoundWithCoins()
+		{
+			Start();
+			Run("tap Canvas/MainMenu/Play");
+			Assert.True(Shown("Canvas/Gameplay"));
+
+			for (var jump = 0; jump < 4; jump++)
+			{
+				long score = Game.Status.Score;
+				int combo = Game.Status.Combo;
+				var moved = Jump(true);
+				Assert.Equal(moved ? combo + 1 : 1, Game.Status.Combo);
+				Assert.Equal(score + Game.Status.Combo, Game.Status.Score);
+			}
+			Assert.Equal(Game.Status.Score.ToString(), Text("Canvas/Gameplay/Score"));
+
+			long final = Game.Status.Score;
+			Jump(false);
+			Assert.Equal(final, Game.Status.Score);
+			Assert.True(Shown("Canvas/Revive"));
+
+			Run("tap Canvas/Revive/Cancel");
+			Assert.True(Shown("Canvas/GameOver"));
+			Assert.Equal(final.ToString(), Text("Canvas/GameOver/Score"));
+			Assert.Equal("BEST " + final, Text("Canvas/GameOver/Best"));
+			Assert.Equal(100 + final, Profile.Coins);
+			Assert.Contains(Social.Scores, entry => entry.Value == final);
+			Assert.False(Shown("Canvas/GameOver/Cheats"));
+
+			Run("tap Canvas/GameOver/Menu");
+			Assert.True(Shown("Canvas/MainMenu"));
+			Assert.Null(Object.FindObjectOfType<Character>());
+		}
+
+		[Fact]
+		public void AWatchedVideoRevivesOncePerTurn()
+		{
+			Start();
+			Run("tap Canvas/MainMenu/Play");
+			Jump(true);
+			long score = Game.Status.Score;
+			Jump(false);
+
+			Run("tap Canvas/Revive/Watch");
+			Assert.False(Shown("Canvas/Revive"));
+			Jump(true);
+			Assert.True(Game.Status.Score > score);
+
+			Jump(false);
+			Assert.False(Shown("Canvas/Revive"));
+			Assert.True(Shown("Canvas/GameOver"));
+
+			Run("tap Canvas/GameOver/Replay");
+			Assert.Equal(0, Game.Status.Score);
+			Jump(false);
+			Assert.True(Shown("Canvas/Revive"));
+		}
+
+		[Fact]
+		public void PauseStopsTimeAndResumesAfterACountdown()
+		{
+			Start();
+			Run("tap Canvas/MainMenu/Play");
+			Run("key Escape");
+			Assert.True(Shown("Canvas/Pause"));
+			Assert.Equal(0, Time.timeScale);
+			Assert.False(Camera.main.GetComponent<AudioSource>().isPlaying);
+
+			Run("key Escape");
+			Assert.Equal("3", Text("Canvas/Pause/Countdown"));
+			Run("key Escape");
+			Assert.False(Shown("Canvas/Pause/Countdown"));
+
+			Run("tap Canvas/Pause/Resume");
+			Run("frames 95");
+			Assert.False(Shown("Canvas/Pause"));
+			Assert.Equal(1, Time.timeScale);
+			Assert.True(Camera.main.GetComponent<AudioSource>().isPlaying);
+		}
+
+		[Fact]
+		public void SuspendingPausesTheRoundAndLogsTheSession()
+		{
+			Start();
+			Run("tap Canvas/MainMenu/Play");
+			Run("suspend");
+			Assert.True(Shown("Canvas/Pause"));
+			Assert.Contains(UnityEngine.Analytics.Analytics.Recorded, line => line.StartsWith("ScreenNavigationStats") && line.Contains("Gameplay=1"));
+
+			Run("tap Canvas/Pause/Menu");
+			Assert.True(Shown("Canvas/MainMenu"));
+			Assert.Equal(1, Time.timeScale);
+		}
+
+		[Fact]
+		public void TheFirstRoundRunsTheTutorial()
+		{
+			Start(playedTutorial: false);
+			Run("tap Canvas/MainMenu/Play");
+			Run("frames 1");
+			Assert.True(Shown("Canvas/Tutorial0"));
+			Assert.False(Shown("Canvas/Gameplay/Pause"));
+
+			Jump(true);
+			Assert.False(Shown("Canvas/Tutorial0"));
+			Assert.True(Shown("Canvas/Tutorial1"));
+		}
+
+		[Fact]
+		public void TheSelectedCharacterSetsTheEnvironmentTheme()
+		{
+			PlayerPrefs.SetInt("ChristmasFlag", 1);
+			PlayerPrefs.SetString("SelectedCharacter", GameCharacters.Santa.Id);
+			Start();
+			Run("tap Canvas/MainMenu/Play");
+
+			Assert.Equal(GameTheme.Xmas, Object.FindObjectOfType<DiscoEnvironment>().GameTheme);
+			Assert.True(Shown("Scene/Environment/XmasSpectrum"));
+			Assert.False(Shown("Scene/Environment/CrimeSpectrum"));
+			Assert.Equal("Xmas", Camera.main.GetComponent<AudioSource>().clip.name);
+			Assert.NotNull(Object.FindObjectOfType<Character>().transform.Find(GameCharacters.Santa.Id));
+		}
+	}
+}
