@@ -47,7 +47,7 @@ namespace Host
 			Tap("Logo", menu, menu.LogoButtonHandler);
 
 			var gameplay = Panel<GameplayScreen>("Gameplay", canvas);
-			Set(gameplay, "_scoreText", Label("Score", gameplay), "_comboText", Label("Combo", gameplay), "_comboHint", Label("ComboHint", gameplay, "NEW").gameObject,
+			Set(gameplay, "_scoreText", Label("Score", gameplay), "_comboText", Label("Combo", gameplay), "_comboHint", Label("ComboHint", gameplay, "TUTORIAL_COMBOS").gameObject,
 				"_pauseButton", Tap("Pause", gameplay, gameplay.PauseButtonHandler).gameObject);
 
 			var pause = Panel<PauseScreen>("Pause", canvas);
@@ -166,9 +166,9 @@ namespace Host
 			}).ToArray();
 			Set(environment, "_configs", configs);
 
-			foreach (var tutorial in new[] { "Tutorial0", "Tutorial1", "Tutorial2" })
+			foreach (var tutorial in new[] { "CONTROLS", "COLORS", "COMBOS" }.Select((key, i) => new { key, i }))
 			{
-				Label("Text", Go(tutorial, canvas).transform);
+				Label("Text", Go("Tutorial" + tutorial.i, canvas).transform, "TUTORIAL_" + tutorial.key);
 			}
 			Set(main, "_mainMenuPanel", menu, "_gameplayPanel", gameplay, "_pausePanel", pause, "_hackPanel", hack, "_gameOverPanel", gameOver,
 				"_revivePanel", revive, "_characterSelectionScreen", characters, "_loterryPanel", lottery, "_shopPanel", shop, "_giftPanel", gift,
