@@ -86,7 +86,6 @@ namespace Host
 					Show();
 					break;
 				case "quit":
-					Engine.Broadcast("OnApplicationQuit");
 					Application.Quit();
 					break;
 				default:

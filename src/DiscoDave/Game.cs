@@ -142,12 +142,12 @@ namespace DiscoDave
 				}
 
 				foreach (var characterEvent in _character.Bounce(Time.deltaTime * _speed / JUMP_SECONDS)) {
-					_tutorial.Consume(TutorialEventTranslator.Translatate(characterEvent));
 					if (characterEvent == CharacterEvent.DaveHitGround && !Land()) {
 						_loop = null;
 						OnTurnEnded();
 						yield break;
 					}
+					_tutorial.Consume(TutorialEventTranslator.Translatate(characterEvent));
 				}
 
 				_character.transform.position = _board.TilePosition(_character.X, _character.Z) + Vector3.up * _character.Height;

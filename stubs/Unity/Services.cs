@@ -103,7 +103,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		/// <summary>Set by Quit; the host ends the program when it sees it.</summary>
 		public static bool QuitRequested { get; set; }
-		public static void Quit() { Debug.Log("[app] quit"); QuitRequested = true; }
+		public static void Quit() { Debug.Log("[app] quit"); QuitRequested = true; Engine.Broadcast("OnApplicationQuit"); }
 		public static void OpenURL(string url) { Debug.Log("[app] open url " + url); }
 	}
 

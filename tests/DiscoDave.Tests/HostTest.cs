@@ -5,6 +5,7 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using Atlas;
 using DiscoDave;
 using Host;
@@ -72,7 +73,7 @@ namespace DiscoDave.Tests
 		}
 
 		/// <summary>Returns whether the character was moved.</summary>
-		protected static bool Jump(bool onTarget)
+		protected static bool Jump(bool onTarget, bool swipe = false)
 		{
 			var character = UnityEngine.Object.FindObjectOfType<Character>();
 			var board = UnityEngine.Object.FindObjectOfType<Board>();
@@ -89,6 +90,13 @@ namespace DiscoDave.Tests
 				{
 					Run("key " + key);
 					moved = true;
+				}
+				else if (swipe)
+				{
+					// There and back: a swipe that lands where the character stands.
+					var step = moves.Skip(1).First(m => character.X + m.Item1 >= 0 && character.X + m.Item1 < Board.SIZE);
+					Run("key " + step.Item3);
+					Run("key " + moves.First(m => m.Item1 == -step.Item1 && m.Item2 == 0).Item3);
 				}
 				break;
 			}

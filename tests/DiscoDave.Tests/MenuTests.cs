@@ -2,7 +2,6 @@
  * The menus around the round: the title menu, characters, the coin lottery, the store, the free
  * gift, the rewarded video, languages, the hidden hack, the cheats of testing builds and quitting.
  */
-using System.IO;
 using DiscoDave;
 using Host;
 using UnityEngine;
@@ -123,7 +122,22 @@ namespace DiscoDave.Tests
 		}
 
 		[Fact]
-		public void TestingBuildsOfferCheatsAfterARound()
+		public void EscapeOnTheMenuQuitsAndTheNextStartKeepsTheProgress()
+		{
+			Start();
+			Run("tap Canvas/MainMenu/Video");
+			Run("tap Canvas/Video/Watch");
+			Run("frames 1");
+			Run("key Escape");
+			Assert.True(Application.QuitRequested);
+
+			Engine.Reset();
+			Start();
+			Assert.Equal("125", Text("Canvas/MainMenu/Coins"));
+		}
+
+		[Fact]
+		public void TestingBuildsOfferCheatsThatAddCoinsAndResetTheProfile()
 		{
 			GameScene.Config = BuildConfigType.Testing;
 			Start();
@@ -131,21 +145,14 @@ namespace DiscoDave.Tests
 			Jump(false);
 			Run("tap Canvas/Revive/Cancel");
 			int coins = Profile.Coins;
-
 			Run("tap Canvas/GameOver/Cheats");
 			Run("tap Canvas/Cheats/AddCoins");
 			Assert.Equal(coins + 100, Profile.Coins);
-		}
 
-		[Fact]
-		public void QuittingSavesProgress()
-		{
-			Start();
-			Run("tap Canvas/MainMenu/Video");
-			Run("tap Canvas/Video/Watch");
-			Run("quit");
-			Assert.True(Application.QuitRequested);
-			Assert.Contains("\"Coins\":125", File.ReadAllText(PlayerPrefs.Path));
+			Run("tap Canvas/Cheats/ResetData");
+			Run("frames 2");
+			Assert.Equal("100", Text("Canvas/MainMenu/Coins"));
+			Assert.Equal("BEST 0", Text("Canvas/MainMenu/Best"));
 		}
 	}
 }

@@ -116,6 +116,19 @@ namespace DiscoDave.Tests
 			Jump(true);
 			Assert.False(Shown("Canvas/Tutorial0"));
 			Assert.True(Shown("Canvas/Tutorial1"));
+
+			Jump(true, swipe: true);
+			Assert.True(Shown("Canvas/Tutorial2"));
+			Assert.True(Shown("Canvas/Gameplay/ComboHint"));
+
+			Jump(true, swipe: true);
+			Assert.False(Shown("Canvas/Tutorial2"));
+			Assert.False(Shown("Canvas/Gameplay/ComboHint"));
+
+			Run("frames 20");
+			Run("drag 500 500 800 500");
+			Assert.True(Profile.PlayedTutorial);
+			Assert.True(Shown("Canvas/Gameplay/Pause"));
 		}
 
 		[Fact]
