@@ -7,10 +7,10 @@ using UnityEngine;
 
 namespace DiscoDave {
   public class EmptyScreen : MonoBehaviour, IScreen {
-    public void Init() {
+    public virtual void Init() {
     }
 
-    public void AddedToStack(ScreenParams paramz) {
+    public virtual void AddedToStack(ScreenParams paramz) {
       BecameVisible();
     }
 

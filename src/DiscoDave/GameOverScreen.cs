@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 namespace DiscoDave {
-  public class GameOverScreen : MonoBehaviour, IScreen {
+  public class GameOverScreen : EmptyScreen {
     [SerializeField]
     private Text _scoreText;
     [SerializeField]
@@ -40,12 +40,12 @@ namespace DiscoDave {
     [Dependency]
     private ILocalizer _localizer;
 
-    public void Init() {
+    public override void Init() {
       IOC.InjectDependeciesInto(this);
     }
 
-    public void AddedToStack(ScreenParams paramz) {
-      BecameVisible();
+    public override void AddedToStack(ScreenParams paramz) {
+      base.AddedToStack(paramz);
 
       GameStatus status = _game.Status;
       _playerProfile.SubmitScore(status.Score);
@@ -67,18 +67,6 @@ namespace DiscoDave {
       _rateUsButton.SetActive(_discoRateUs.CanRateUs());
 
       _interstitialAds.ShowInterstitial();
-    }
-
-    public void RemovedFromStack() {
-      BecameHidden();
-    }
-
-    public void BecameHidden() {
-      gameObject.SetActive(false);
-    }
-
-    public void BecameVisible() {
-      gameObject.SetActive(true);
     }
 
     public void ChangeCheatsVisibility(bool visible) {

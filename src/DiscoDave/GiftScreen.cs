@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 namespace DiscoDave {
-  public class GiftScreen : MonoBehaviour, IScreen {
+  public class GiftScreen : EmptyScreen {
     [SerializeField]
     private Text _giftText;
     [SerializeField]
@@ -21,28 +21,16 @@ namespace DiscoDave {
     [Dependency]
     private PlayerProfile _playerProfile;
 
-    public void Init() {
+    public override void Init() {
       IOC.InjectDependeciesInto(this);
     }
 
-    public void AddedToStack(ScreenParams paramz) {
-      BecameVisible();
+    public override void AddedToStack(ScreenParams paramz) {
+      base.AddedToStack(paramz);
 
       FreeGiftStatus gift = _freeGifter.GetGiftStatus();
       _claimButton.SetActive(gift.Available);
       _giftText.text = gift.Available ? gift.Coins.ToString() : gift.UntilAvailable.ToString(@"hh\:mm\:ss");
-    }
-
-    public void RemovedFromStack() {
-      BecameHidden();
-    }
-
-    public void BecameHidden() {
-      gameObject.SetActive(false);
-    }
-
-    public void BecameVisible() {
-      gameObject.SetActive(true);
     }
 
     public void ClaimButtonHandler() {

@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 namespace DiscoDave {
-  public class HackScreen : MonoBehaviour, IScreen {
+  public class HackScreen : EmptyScreen {
     [SerializeField]
     private Text _messageText;
 
@@ -19,26 +19,14 @@ namespace DiscoDave {
     [Dependency]
     private ILocalizer _localizer;
 
-    public void Init() {
+    public override void Init() {
       IOC.InjectDependeciesInto(this);
     }
 
-    public void AddedToStack(ScreenParams paramz) {
+    public override void AddedToStack(ScreenParams paramz) {
+      base.AddedToStack(paramz);
       _messageText.text = _localizer.Get(_playerProfile.FoundHack ? "ALREADY_OWNED" : "NEW");
       _playerProfile.UnlockSecretCharacter();
-      BecameVisible();
-    }
-
-    public void RemovedFromStack() {
-      BecameHidden();
-    }
-
-    public void BecameHidden() {
-      gameObject.SetActive(false);
-    }
-
-    public void BecameVisible() {
-      gameObject.SetActive(true);
     }
 
     public void BackButtonHandler() {

@@ -4,10 +4,9 @@
  */
 using Atlas;
 using FENBENOR;
-using UnityEngine;
 
 namespace DiscoDave {
-  public class LocalizationScreen : MonoBehaviour, IScreen {
+  public class LocalizationScreen : EmptyScreen {
     [Dependency]
     private ScreenStack _screenStack;
     [Dependency]
@@ -15,24 +14,8 @@ namespace DiscoDave {
     [Dependency]
     private TextLocalizer _textLocalizer;
 
-    public void Init() {
+    public override void Init() {
       IOC.InjectDependeciesInto(this);
-    }
-
-    public void AddedToStack(ScreenParams paramz) {
-      BecameVisible();
-    }
-
-    public void RemovedFromStack() {
-      BecameHidden();
-    }
-
-    public void BecameHidden() {
-      gameObject.SetActive(false);
-    }
-
-    public void BecameVisible() {
-      gameObject.SetActive(true);
     }
 
     public void SelectLanguage(string languageCode) {

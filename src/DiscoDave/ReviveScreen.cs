@@ -5,10 +5,9 @@
  */
 using Atlas;
 using FENBENOR;
-using UnityEngine;
 
 namespace DiscoDave {
-  public class ReviveScreen : MonoBehaviour, IScreen {
+  public class ReviveScreen : EmptyScreen {
     [Dependency]
     private ScreenStack _screenStack;
     [Dependency]
@@ -18,24 +17,8 @@ namespace DiscoDave {
     [Dependency]
     private Game _game;
 
-    public void Init() {
+    public override void Init() {
       IOC.InjectDependeciesInto(this);
-    }
-
-    public void AddedToStack(ScreenParams paramz) {
-      BecameVisible();
-    }
-
-    public void RemovedFromStack() {
-      BecameHidden();
-    }
-
-    public void BecameHidden() {
-      gameObject.SetActive(false);
-    }
-
-    public void BecameVisible() {
-      gameObject.SetActive(true);
     }
 
     public void WatchVideoButtonHandler() {

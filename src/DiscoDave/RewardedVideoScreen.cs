@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 namespace DiscoDave {
-  public class RewardedVideoScreen : MonoBehaviour, IScreen {
+  public class RewardedVideoScreen : EmptyScreen {
     [SerializeField]
     private Text _coinsText;
     [SerializeField]
@@ -23,28 +23,16 @@ namespace DiscoDave {
     [Dependency]
     private PlayerProfile _playerProfile;
 
-    public void Init() {
+    public override void Init() {
       IOC.InjectDependeciesInto(this);
     }
 
-    public void AddedToStack(ScreenParams paramz) {
-      BecameVisible();
+    public override void AddedToStack(ScreenParams paramz) {
+      base.AddedToStack(paramz);
 
       RewardedVideosStats stats = _rewardedVideos.Stats();
       _coinsText.text = "+" + stats.RewardedCoins;
       _watchButton.SetActive(stats.VideoAvailable);
-    }
-
-    public void RemovedFromStack() {
-      BecameHidden();
-    }
-
-    public void BecameHidden() {
-      gameObject.SetActive(false);
-    }
-
-    public void BecameVisible() {
-      gameObject.SetActive(true);
     }
 
     public void WatchButtonHandler() {
