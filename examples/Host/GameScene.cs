@@ -168,7 +168,7 @@ namespace Host
 
 			foreach (var tutorial in new[] { "CONTROLS", "COLORS", "COMBOS" }.Select((key, i) => new { key, i }))
 			{
-				Label("Text", Go("Tutorial" + tutorial.i, canvas).transform, "TUTORIAL_" + tutorial.key);
+				Label("Text", Go("Tutorial" + tutorial.i, canvas).transform, "TUTORIAL_" + tutorial.key).gameObject.AddComponent<TypewriterEffect>();
 			}
 			Set(main, "_mainMenuPanel", menu, "_gameplayPanel", gameplay, "_pausePanel", pause, "_hackPanel", hack, "_gameOverPanel", gameOver,
 				"_revivePanel", revive, "_characterSelectionScreen", characters, "_loterryPanel", lottery, "_shopPanel", shop, "_giftPanel", gift,

@@ -2,7 +2,13 @@
  * A round as the player meets it: bouncing on the board, scoring and combos, the revive offer, the
  * game-over payout, pausing, the tutorial and the character's theme.
  */
+using Console = System.Console;
+using System.IO;
+using System.Text.RegularExpressions;
+using Atlas;
+using FENBENOR.IAP;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 namespace DiscoDave.Tests
@@ -66,6 +72,45 @@ namespace DiscoDave.Tests
 			Assert.Equal(0, Game.Status.Score);
 			Jump(false);
 			Assert.True(Shown("Canvas/Revive"));
+		}
+
+		[Fact]
+		public void EveryThirdGameOverShowsAnInterstitialUntilAdsAreRemoved()
+		{
+			var log = new StringWriter();
+			var stdout = Console.Out;
+			Console.SetOut(log);
+			try
+			{
+				Start();
+				Run("tap Canvas/MainMenu/Play");
+				int Interstitials() => Regex.Matches(log.ToString(), @"ADMOB_INTERSTITIAL_UNIT_ID|chartboost\] interstitial shown|applovin\] interstitial shown").Count;
+				for (var round = 1; round <= 3; round++)
+				{
+					LoseRound();
+					Assert.Equal(round == 3 ? 1 : 0, Interstitials());
+				}
+
+				UnityPurchasing.Paid = true;
+				AtlasExtensions.Resolve<Shop>().Purchase(IAPs.AdRemoval.Id);
+				for (var round = 1; round <= 3; round++)
+				{
+					LoseRound();
+				}
+				Assert.Equal(1, Interstitials());
+			}
+			finally
+			{
+				Console.SetOut(stdout);
+			}
+		}
+
+		private static void LoseRound()
+		{
+			Jump(false);
+			Run("tap Canvas/Revive/Cancel");
+			Run("tap Canvas/GameOver/Replay");
+			Run("frames 1");
 		}
 
 		[Fact]
