@@ -51,11 +51,6 @@ namespace DiscoDave {
 
     public void Init() {
       IOC.InjectDependeciesInto(this);
-
-      for (int i = 0; i < _moreGamesBanners.Length && i < _moreGames.Games.Length; i++) {
-        MoreGame game = _moreGames.Games[i];
-        _moreGamesBanners[i].SetParams(game.Name, null, _localizer.Get("PLAY"), banner => Application.OpenURL(game.StoreURL));
-      }
     }
 
     public void AddedToStack(ScreenParams paramz) {
@@ -86,6 +81,12 @@ namespace DiscoDave {
 
       FreeGiftStatus gift = _freeGifter.GetGiftStatus();
       _giftText.text = gift.Available ? _localizer.Get("GIFT_READY") : gift.UntilAvailable.ToString(@"hh\:mm\:ss");
+
+      // Filled on each show, so the captions follow the language.
+      for (int i = 0; i < _moreGamesBanners.Length && i < _moreGames.Games.Length; i++) {
+        MoreGame game = _moreGames.Games[i];
+        _moreGamesBanners[i].SetParams(game.Name, null, _localizer.Get("PLAY"), banner => Application.OpenURL(game.StoreURL));
+      }
     }
 
     public void PlayButtonHandler() {

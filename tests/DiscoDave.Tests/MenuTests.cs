@@ -102,6 +102,7 @@ namespace DiscoDave.Tests
 			Run("tap Canvas/Language/Spanish");
 			Run("frames 1");
 			Assert.Equal("RÉCORD 0", Text("Canvas/MainMenu/Best"));
+			Assert.Equal("JUGAR", Text("Canvas/MainMenu/Banner1/IconText"));
 			Run("tap Canvas/MainMenu/Play");
 			Run("key Escape");
 			Assert.Equal("PAUSA", Text("Canvas/Pause/Title"));
