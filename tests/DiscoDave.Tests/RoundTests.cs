@@ -4,6 +4,7 @@
  */
 using Console = System.Console;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Atlas;
 using FENBENOR.IAP;
@@ -33,6 +34,7 @@ namespace DiscoDave.Tests
 			Assert.Equal(Game.Status.Score.ToString(), Text("Canvas/Gameplay/Score"));
 
 			long final = Game.Status.Score;
+			int reported = Social.Scores.Count;
 			Jump(false);
 			Assert.Equal(final, Game.Status.Score);
 			Assert.True(Shown("Canvas/Revive"));
@@ -42,7 +44,7 @@ namespace DiscoDave.Tests
 			Assert.Equal(final.ToString(), Text("Canvas/GameOver/Score"));
 			Assert.Equal("BEST " + final, Text("Canvas/GameOver/Best"));
 			Assert.Equal(100 + final, Profile.Coins);
-			Assert.Contains(Social.Scores, entry => entry.Value == final);
+			Assert.Equal(final, Social.Scores.Skip(reported).Single().Value);
 			Assert.False(Shown("Canvas/GameOver/Cheats"));
 
 			Run("tap Canvas/GameOver/Menu");
@@ -140,9 +142,11 @@ namespace DiscoDave.Tests
 		{
 			Start();
 			Run("tap Canvas/MainMenu/Play");
+			var recorded = UnityEngine.Analytics.Analytics.Recorded;
+			int before = recorded.Count;
 			Run("suspend");
 			Assert.True(Shown("Canvas/Pause"));
-			Assert.Contains(UnityEngine.Analytics.Analytics.Recorded, line => line.StartsWith("ScreenNavigationStats") && line.Contains("Gameplay=1"));
+			Assert.Contains(recorded.Skip(before), line => line.StartsWith("ScreenNavigationStats") && line.Contains("Gameplay=1"));
 
 			Run("tap Canvas/Pause/Menu");
 			Assert.True(Shown("Canvas/MainMenu"));
