@@ -78,7 +78,7 @@ namespace DiscoDave.Tests
 			var character = UnityEngine.Object.FindObjectOfType<Character>();
 			var board = UnityEngine.Object.FindObjectOfType<Board>();
 			var moved = false;
-			var moves = new[] { (0, 0, ""), (-1, 0, "LeftArrow"), (1, 0, "RightArrow"), (0, 1, "UpArrow"), (0, -1, "DownArrow") };
+			var moves = new[] { (-1, 0, "LeftArrow"), (1, 0, "RightArrow"), (0, 1, "UpArrow"), (0, -1, "DownArrow"), (0, 0, "") };
 			foreach (var (dx, dz, key) in moves)
 			{
 				int x = character.X + dx, z = character.Z + dz;
@@ -94,7 +94,7 @@ namespace DiscoDave.Tests
 				else if (swipe)
 				{
 					// There and back: a swipe that lands where the character stands.
-					var step = moves.Skip(1).First(m => character.X + m.Item1 >= 0 && character.X + m.Item1 < Board.SIZE);
+					var step = moves.First(m => character.X + m.Item1 >= 0 && character.X + m.Item1 < Board.SIZE);
 					Run("key " + step.Item3);
 					Run("key " + moves.First(m => m.Item1 == -step.Item1 && m.Item2 == 0).Item3);
 				}
