@@ -1,11 +1,10 @@
 /*
  * Runs the game as the host example starts it, on a fresh engine and a throw-away prefs file, and
  * drives it with the host's commands. Jump steers the character for one bounce, onto the target
- * colour or off it, and runs frames until it lands.
+ * colour or off it, moving when it can, and runs frames until it lands.
  */
 using System;
 using System.IO;
-using System.Linq;
 using Atlas;
 using DiscoDave;
 using Host;
@@ -73,7 +72,7 @@ namespace DiscoDave.Tests
 		}
 
 		/// <summary>Returns whether the character was moved.</summary>
-		protected static bool Jump(bool onTarget, bool swipe = false)
+		protected static bool Jump(bool onTarget)
 		{
 			var character = UnityEngine.Object.FindObjectOfType<Character>();
 			var board = UnityEngine.Object.FindObjectOfType<Board>();
@@ -90,13 +89,6 @@ namespace DiscoDave.Tests
 				{
 					Run("key " + key);
 					moved = true;
-				}
-				else if (swipe)
-				{
-					// There and back: a swipe that lands where the character stands.
-					var step = moves.First(m => character.X + m.Item1 >= 0 && character.X + m.Item1 < Board.SIZE);
-					Run("key " + step.Item3);
-					Run("key " + moves.First(m => m.Item1 == -step.Item1 && m.Item2 == 0).Item3);
 				}
 				break;
 			}

@@ -166,11 +166,11 @@ namespace DiscoDave.Tests
 			Assert.False(Shown("Canvas/Tutorial0"));
 			Assert.True(Shown("Canvas/Tutorial1"));
 
-			Jump(true, swipe: true);
+			Assert.True(Jump(true));
 			Assert.True(Shown("Canvas/Tutorial2"));
 			Assert.True(Shown("Canvas/Gameplay/ComboHint"));
 
-			Jump(true, swipe: true);
+			Assert.True(Jump(true));
 			Assert.False(Shown("Canvas/Tutorial2"));
 			Assert.False(Shown("Canvas/Gameplay/ComboHint"));
 
