@@ -74,6 +74,7 @@ namespace Host
 
 			var characters = Panel<CharacterIAPScreen>("Characters", canvas);
 			var scroll = Go("Scroll", characters.transform, typeof(RectTransform), typeof(ScrollRect));
+			((RectTransform)scroll.transform).sizeDelta = new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height);
 			scroll.GetComponent<ScrollRect>().content = (RectTransform)Go("Content", scroll.transform, typeof(RectTransform)).transform;
 			scroll.AddComponent<SnappingScroll>();
 			var buyButton = Tap("Button", characters, characters.ButtonHandler);

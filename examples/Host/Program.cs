@@ -102,7 +102,7 @@ namespace Host
 			}
 		}
 
-		/// <summary>The stand-in for looking at the screen: visible panels, then every shown text.</summary>
+		/// <summary>The stand-in for looking at the screen: visible panels, every shown text, then the floor during a round.</summary>
 		static void Show()
 		{
 			var canvas = GameObject.Find("Canvas");
@@ -111,6 +111,18 @@ namespace Host
 			foreach (var text in canvas.GetComponentsInChildren<Text>())
 			{
 				Debug.Log(Path(text.transform) + ": " + text.text.Replace("\n", " "));
+			}
+			var board = UnityEngine.Object.FindObjectOfType<Board>();
+			if (board != null)
+			{
+				// Far row first, as the floor lies ahead of the player; [ ] marks Dave's tile.
+				var dave = UnityEngine.Object.FindObjectOfType<Character>();
+				for (var z = Board.SIZE - 1; z >= 0; z--)
+				{
+					var row = Enumerable.Range(0, Board.SIZE).Select(x => dave != null && dave.X == x && dave.Z == z ? "[" + board.ColorAt(x, z) + "]" : board.ColorAt(x, z).ToString());
+					Debug.Log("floor: " + string.Join(" ", row));
+				}
+				Debug.Log("target: " + board.TargetColor);
 			}
 		}
 

@@ -2,8 +2,8 @@
  * Stand-in for Unity's audio, animation and look components (UnityEngine) and its UI
  * (UnityEngine.UI, .Events, .EventSystems): AudioSource playing clips with a real spectrum of the
  * playing samples (blank clips give zeros), Animation clips with a length, Renderer and Material
- * colours, Text, Button.onClick, Image and a ScrollRect holding its content and velocity. Nothing
- * is drawn.
+ * colours, Text, Button.onClick, Image and a ScrollRect that the pointer drags, with inertia.
+ * Nothing is drawn.
  */
 using System;
 using System.Collections.Generic;
@@ -163,16 +163,67 @@ namespace UnityEngine.UI
 		public bool interactable { get; set; } = true;
 	}
 
+	/// <summary>
+	/// Scrolls its content sideways while the pointer drags, between the content's left edge at the
+	/// viewport's left edge and its right edge at the viewport's right edge (Unity's Clamped movement).
+	/// The viewport is this object's rect. A press that moves begins a drag and its release ends it,
+	/// each sent to the drag handlers on this object. After the release the content glides on with the
+	/// last drag speed, which falls to 13.5% each second.
+	/// </summary>
 	public class ScrollRect : Behaviour
 	{
+		const float DecelerationRate = 0.135f;
+		bool _pressed, _dragging;
+		float _pointerX;
+
 		public RectTransform content { get; set; }
 		public Vector2 velocity { get; set; }
-		/// <summary>0 puts the content's left edge at the viewport's left edge.</summary>
+		/// <summary>0 puts the content's left edge at the viewport's left edge, 1 its right edge at the viewport's.</summary>
 		public float horizontalNormalizedPosition
 		{
-			get { return 0; }
-			set { content.anchoredPosition = new Vector2(0, content.anchoredPosition.y); }
+			get { return Range() > 0 ? -content.anchoredPosition.x / Range() : 0; }
+			set { content.anchoredPosition = new Vector2(-value * Range(), content.anchoredPosition.y); }
 		}
 		public void StopMovement() { velocity = new Vector2(0, 0); }
+
+		float Range()
+		{
+			return Math.Max(0, content.sizeDelta.x - ((RectTransform)transform).sizeDelta.x);
+		}
+
+		void Update()
+		{
+			var x = Input.mousePosition.x;
+			if (Input.GetMouseButtonDown(0)) { _pressed = true; _pointerX = x; }
+			else if (_pressed && Input.GetMouseButton(0))
+			{
+				if (!_dragging && x != _pointerX) { _dragging = true; Send<EventSystems.IBeginDragHandler>(h => h.OnBeginDrag(new EventSystems.PointerEventData())); }
+				if (_dragging) { velocity = new Vector2((x - _pointerX) / Time.unscaledDeltaTime, 0); MoveTo(content.anchoredPosition.x + x - _pointerX); }
+				_pointerX = x;
+			}
+			else if (_pressed)
+			{
+				_pressed = false;
+				if (_dragging) { _dragging = false; Send<EventSystems.IEndDragHandler>(h => h.OnEndDrag(new EventSystems.PointerEventData())); }
+			}
+			else if (velocity.x != 0)
+			{
+				velocity = new Vector2(velocity.x * (float)Math.Pow(DecelerationRate, Time.unscaledDeltaTime), 0);
+				MoveTo(content.anchoredPosition.x + velocity.x * Time.unscaledDeltaTime);
+			}
+		}
+
+		/// <summary>Stops the glide at either end.</summary>
+		void MoveTo(float x)
+		{
+			var clamped = Math.Min(0, Math.Max(-Range(), x));
+			if (clamped != x) StopMovement();
+			content.anchoredPosition = new Vector2(clamped, content.anchoredPosition.y);
+		}
+
+		void Send<T>(Action<T> send)
+		{
+			foreach (var handler in gameObject.components.ToArray()) if (handler is T h) send(h);
+		}
 	}
 }
