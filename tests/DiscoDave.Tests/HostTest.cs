@@ -1,7 +1,8 @@
 /*
  * Runs the game as the host example starts it, on a fresh engine and a throw-away prefs file, and
  * drives it with the host's commands. Jump steers the character for one bounce, onto the target
- * colour or off it, moving when it can, and runs frames until it lands.
+ * colour or off it, moving when it can, and runs frames until it lands. PlayUntil lands on target
+ * until the round reaches what it waits for, then lands off it and takes the game over.
  */
 using System;
 using System.IO;
@@ -100,6 +101,16 @@ namespace DiscoDave.Tests
 			}
 			Run("frames 1");
 			return moved;
+		}
+
+		protected static void PlayUntil(Func<bool> reached)
+		{
+			for (var jump = 0; jump < 60 && !reached(); jump++)
+			{
+				Jump(true);
+			}
+			Jump(false);
+			Run("tap Canvas/Revive/Cancel");
 		}
 	}
 }

@@ -1,13 +1,11 @@
 /*
- * The library services the game rests on, as Main joins them: ad mediation, the store, and
- * achievements reported through the sign-in.
+ * The library services the game rests on, as Main joins them: ad mediation and achievements
+ * reported through the sign-in.
  */
 using System.Linq;
 using Atlas;
 using FENBENOR;
-using FENBENOR.IAP;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
 
 namespace DiscoDave.Tests
@@ -15,46 +13,36 @@ namespace DiscoDave.Tests
 	public class LibraryTests : HostTest
 	{
 		[Fact]
-		public void MediationPicksOnlyAReadyNetwork()
+		public void MediationPicksOnlyANetworkWithAnAdReady()
 		{
 			Start();
-			var ready = new Ads(new IInterstitialAdProvider[] { new EmptyInterstitialAds(), new AdmobInterstitialAds("unit") }, new IVideoAdProvider[] { new EmptyVideoAds() });
-			for (var pick = 0; pick < 20; pick++)
+			var ads = AtlasExtensions.Resolve<IAds>();
+			for (var frame = 0; frame < 3; frame++)
 			{
-				Assert.True(ready.HasInterstitial());
+				// Main's three interstitial networks each serve one ad a frame.
+				for (var shown = 0; shown < 3; shown++)
+				{
+					Assert.True(ads.HasInterstitial());
+					ads.ShowInterstitial();
+				}
+				Assert.False(ads.HasInterstitial());
+				Run("frames 1");
 			}
-			Assert.False(ready.HasRewardedVideo());
-			Assert.True(AtlasExtensions.Resolve<IAds>().HasRewardedVideo());
 		}
 
 		[Fact]
-		public void AConfirmedPurchaseUnlocksTheCharacterAndADeclinedOneNothing()
+		public void AGameOverReportsAComboAchievementOnce()
 		{
 			Start();
-			var shop = AtlasExtensions.Resolve<Shop>();
-			shop.Purchase(IAPs.AmazonWarrior.Id);
-			Assert.False(Profile.HasUnlockedCharacter(GameCharacters.AmazonWarrior.Id));
-			Assert.False(shop.GetProduct(IAPs.AmazonWarrior.Id).Owned);
-
-			UnityPurchasing.Paid = true;
-			shop.Purchase(IAPs.AmazonWarrior.Id);
-			Assert.True(Profile.HasUnlockedCharacter(GameCharacters.AmazonWarrior.Id));
-			Assert.True(Profile.HasBoughtProduct(IAPs.AmazonWarrior.Id));
-			Assert.True(shop.GetProduct(IAPs.AmazonWarrior.Id).Owned);
-		}
-
-		[Fact]
-		public void AnAchievementReachedIsReportedOnce()
-		{
-			Start();
-			int Reports() => Social.Achievements.Count(id => id == Achievements.Score100.AndroidId);
+			int Reports() => Social.Achievements.Count(id => id == Achievements.ComboX5.AndroidId);
 			int before = Reports();
-
-			AchievementCheckers.Score100.Check(new GameStatus { Score = 99 });
-			Assert.Equal(before, Reports());
-			AchievementCheckers.Score100.Check(new GameStatus { Score = 100 });
-			AchievementCheckers.Score100.Check(new GameStatus { Score = 500 });
-			Assert.Equal(before + 1, Reports());
+			Run("tap Canvas/MainMenu/Play");
+			for (var round = 0; round < 2; round++)
+			{
+				PlayUntil(() => Game.Status.Combo >= 5);
+				Assert.Equal(before + 1, Reports());
+				Run("tap Canvas/GameOver/Replay");
+			}
 		}
 	}
 }

@@ -1,7 +1,10 @@
 /*
- * The menus around the round: the title menu, characters, the coin lottery, the store, the free
- * gift, the rewarded video, languages, the hidden hack, the cheats of testing builds and quitting.
+ * The menus around the round: the title menu, the character gallery, the coin lottery, the store,
+ * the free gift, the rewarded video, languages, the hidden hack, the cheats of testing builds and
+ * quitting.
  */
+using System.Linq;
+using Atlas;
 using DiscoDave;
 using Host;
 using UnityEngine;
@@ -41,6 +44,31 @@ namespace DiscoDave.Tests
 		}
 
 		[Fact]
+		public void TheGalleryBuysTheCharacterItSnapsTo()
+		{
+			Start();
+			Run("tap Canvas/MainMenu/Characters");
+			Run("drag 600 400 100 400");
+			var glidingTo = Text("Canvas/Characters/Name");
+			UnityPurchasing.Paid = true;
+			Run("tap Canvas/Characters/Button");
+			Assert.Equal(3, AtlasExtensions.Resolve<CharacterUnlocker>().UnlockedCharacterCount());
+
+			Run("frames 90");
+			var character = GameCharacters.All.Single(c => c.Name == Text("Canvas/Characters/Name"));
+			Assert.NotEqual(glidingTo, character.Name);
+			Assert.StartsWith("$", Text("Canvas/Characters/Button/Label"));
+			UnityPurchasing.Paid = false;
+			Run("tap Canvas/Characters/Button");
+			Assert.False(Profile.HasUnlockedCharacter(character.Id));
+
+			UnityPurchasing.Paid = true;
+			Run("tap Canvas/Characters/Button");
+			Assert.True(Profile.HasUnlockedCharacter(character.Id));
+			Assert.Equal("PLAY", Text("Canvas/Characters/Button/Label"));
+		}
+
+		[Fact]
 		public void TheLotteryUnlocksACharacterForCoins()
 		{
 			PlayerPrefs.SetInt("Coins", 300);
@@ -76,6 +104,7 @@ namespace DiscoDave.Tests
 			int gift = int.Parse(Text("Canvas/Gift/Gift"));
 			Run("tap Canvas/Gift/Claim");
 			Assert.Equal(100 + gift, Profile.Coins);
+			Assert.Contains(gift, BuildConfigChooser.Config(BuildConfigType.Release).FreeGiftValues);
 
 			Run("tap Canvas/MainMenu/Gift");
 			Assert.False(Shown("Canvas/Gift/Claim"));
@@ -138,7 +167,7 @@ namespace DiscoDave.Tests
 		}
 
 		[Fact]
-		public void TestingBuildsOfferCheatsThatAddCoinsAndResetTheProfile()
+		public void TestingBuildsOfferCheatsThatAddCoinsUnlockCharactersCountFramesAndResetTheProfile()
 		{
 			GameScene.Config = BuildConfigType.Testing;
 			Start();
@@ -149,6 +178,11 @@ namespace DiscoDave.Tests
 			Run("tap Canvas/GameOver/Cheats");
 			Run("tap Canvas/Cheats/AddCoins");
 			Assert.Equal(coins + 100, Profile.Coins);
+			Run("tap Canvas/Cheats/UnlockCharacters");
+			Assert.Equal(GameCharacters.All.Length, AtlasExtensions.Resolve<CharacterUnlocker>().UnlockedCharacterCount());
+			Run("tap Canvas/Cheats/FPS");
+			Run("frames 20");
+			Assert.Equal("30 FPS", Text("Canvas/FPS/Text"));
 
 			Run("tap Canvas/Cheats/ResetData");
 			Run("frames 2");

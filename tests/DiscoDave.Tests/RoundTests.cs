@@ -1,12 +1,14 @@
 /*
  * A round as the player meets it: bouncing on the board, scoring and combos, the revive offer, the
- * game-over payout, pausing, the tutorial and the character's theme.
+ * game-over payout and the coin multiplier, the rate-us offer, pausing, suspending, the tutorial
+ * and the character's theme.
  */
 using Console = System.Console;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Atlas;
+using Host;
 using FENBENOR.IAP;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -46,10 +48,38 @@ namespace DiscoDave.Tests
 			Assert.Equal(100 + final, Profile.Coins);
 			Assert.Equal(final, Social.Scores.Skip(reported).Single().Value);
 			Assert.False(Shown("Canvas/GameOver/Cheats"));
+			Assert.False(Shown("Canvas/GameOver/RateUs"));
 
 			Run("tap Canvas/GameOver/Menu");
 			Assert.True(Shown("Canvas/MainMenu"));
 			Assert.Null(Object.FindObjectOfType<Character>());
+		}
+
+		[Fact]
+		public void ABoughtMultiplierTriplesTheGameOverCoins()
+		{
+			Start();
+			UnityPurchasing.Paid = true;
+			Run("tap Canvas/MainMenu/Shop");
+			Run("tap Canvas/Shop/CoinMultiplier");
+			Run("tap Canvas/Shop/Back");
+			Run("tap Canvas/MainMenu/Play");
+			PlayUntil(() => Game.Status.Score > 0);
+			Assert.Equal("+" + 3 * Game.Status.Score, Text("Canvas/GameOver/Coins"));
+			Assert.Equal(100 + 3 * Game.Status.Score, Profile.Coins);
+		}
+
+		[Fact]
+		public void ANewRecordOfFiftyOffersToRateTheGameOnce()
+		{
+			Start();
+			Run("tap Canvas/MainMenu/Play");
+			PlayUntil(() => Game.Status.Score >= 50);
+			Assert.True(Shown("Canvas/GameOver/RateUs"));
+
+			Run("tap Canvas/GameOver/RateUs");
+			Assert.True(Profile.RatedUs);
+			Assert.False(Shown("Canvas/GameOver/RateUs"));
 		}
 
 		[Fact]
@@ -138,9 +168,12 @@ namespace DiscoDave.Tests
 		}
 
 		[Fact]
-		public void SuspendingPausesTheRoundAndLogsTheSession()
+		public void SuspendingPausesTheRoundLogsTheSessionAndSavesTheProgress()
 		{
 			Start();
+			Run("tap Canvas/MainMenu/Video");
+			Run("tap Canvas/Video/Watch");
+			Run("frames 1");
 			Run("tap Canvas/MainMenu/Play");
 			var recorded = UnityEngine.Analytics.Analytics.Recorded;
 			int before = recorded.Count;
@@ -151,6 +184,10 @@ namespace DiscoDave.Tests
 			Run("tap Canvas/Pause/Menu");
 			Assert.True(Shown("Canvas/MainMenu"));
 			Assert.Equal(1, Time.timeScale);
+
+			Engine.Reset();
+			Start();
+			Assert.Equal("125", Text("Canvas/MainMenu/Coins"));
 		}
 
 		[Fact]
