@@ -8,8 +8,8 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Atlas;
-using Host;
 using FENBENOR.IAP;
+using Host;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -70,7 +70,7 @@ namespace DiscoDave.Tests
 		}
 
 		[Fact]
-		public void ANewRecordOfFiftyOffersToRateTheGameOnce()
+		public void ANewRecordOfFiftyOffersToRateTheGameUntilRated()
 		{
 			Start();
 			Run("tap Canvas/MainMenu/Play");
