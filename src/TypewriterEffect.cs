@@ -1,6 +1,7 @@
 /*
  * Takes the Text's current string on enable, clears it, and reveals it one character at a time
- * with random real-time pauses.
+ * with random real-time pauses. Disabling it while typing puts the whole string back, so the next
+ * enable types it in full again.
  */
 using System.Collections;
 using UnityEngine;
@@ -27,6 +28,8 @@ public class TypewriterEffect : MonoBehaviour
 
     private string text;
 
+    private bool typing;
+
     /// <summary>
     /// Called when enabled
     /// </summary>
@@ -40,10 +43,22 @@ public class TypewriterEffect : MonoBehaviour
     }
 
     /// <summary>
+    /// Called when disabled; puts back the text that typing had not reached
+    /// </summary>
+    private void OnDisable()
+    {
+        if (typing)
+        {
+            textField.text = text;
+        }
+    }
+
+    /// <summary>
     /// Outputs letter one by one until typing is complete
     /// </summary>
     private IEnumerator TypeLetters()
     {
+        typing = true;
         textField.text = string.Empty;
         // Running to Length inclusive makes the last Substring the whole string; the first step
         // shows nothing.
@@ -56,5 +71,6 @@ public class TypewriterEffect : MonoBehaviour
             // about 1.1–4.4 s with the defaults.
             yield return new WaitForSecondsRealtime(wait);
         }
+        typing = false;
     }
 }

@@ -30,8 +30,8 @@ namespace DiscoDave
         /// </summary>
         public void SetColor(Color color)
         {
-            // The coroutine also calls this each frame, so after a highlight _color holds the
-            // curve's final blend, and that becomes the target of the next highlight.
+            // The highlight coroutine writes the material directly, so _color stays the last set
+            // colour, and every highlight, overlapping ones included, ends on it.
             _color = color;
             // Changes the referenced material itself, so every renderer sharing it changes.
             _deskLightMaterial.SetColor(EMISSION_COLOR_ID, color);
@@ -66,7 +66,7 @@ namespace DiscoDave
                 t = Mathf.Clamp01(t + Time.unscaledDeltaTime / burstTime);
 
                 var newC = Color.Lerp(fromColor, _toColor, _burstCurve.Evaluate(t));
-                SetColor(newC);
+                _deskLightMaterial.SetColor(EMISSION_COLOR_ID, newC);
 
                 yield return null;
             }

@@ -126,6 +126,7 @@ namespace DiscoDave
                 t += Time.deltaTime * _speed;
                 yield return null;
             }
+            obj.position = Vector3.Lerp(from, to, _curve.Evaluate(1));
 
             // Only hides deactivate the object; a hide interrupted by a show leaves it active.
             obj.gameObject.SetActive(!hide);

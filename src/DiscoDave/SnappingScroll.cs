@@ -216,7 +216,7 @@ namespace DiscoDave
                         _scrollRect.StopMovement();
 
                         _scrollSnappedItemIndex = NearestIndexToSnap();
-                        _scrollSnappedOffset = OffsetForSnapOnItem(_scrollSnappedItemIndex);
+                        _scrollSnappedOffset = _scrollSnappedItemIndex < 0 ? 0 : OffsetForSnapOnItem(_scrollSnappedItemIndex);
 
                         _state = State.Snapping;
                     }

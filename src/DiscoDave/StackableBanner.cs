@@ -71,6 +71,7 @@ namespace DiscoDave
                 return;
             }
 
+            _button.gameObject.SetActive(true);
             _image.sprite = icon;
 
             // A caption wins over the icon: the image is hidden even though its sprite was
@@ -80,6 +81,11 @@ namespace DiscoDave
                 _image.gameObject.SetActive(false);
                 _imageText.gameObject.SetActive(true);
                 _imageText.text = iconText;
+            }
+            else
+            {
+                _image.gameObject.SetActive(true);
+                _imageText.gameObject.SetActive(false);
             }
 
             // A null callback keeps the previous one, which starts as a no-op, so repeated

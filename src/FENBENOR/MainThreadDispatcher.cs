@@ -3,20 +3,21 @@
  * dispatched.
  */
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using UnityEngine;
 
 namespace FENBENOR
 {
 	public class MainThreadDispatcher : MonoBehaviour
 	{
-		Queue<Action> _queue = new Queue<Action>();
+		ConcurrentQueue<Action> _queue = new ConcurrentQueue<Action>();
 
 		void Update()
 		{
-			if (_queue.Count > 0)
+			Action action;
+			if (_queue.TryDequeue(out action))
 			{
-				_queue.Dequeue()();
+				action();
 			}
 		}
 

@@ -1,8 +1,10 @@
 /*
- * The library services the game rests on, as Main joins them: ad mediation and achievements
- * reported through the sign-in.
+ * The library services the game rests on, as Main joins them: ad mediation, the main-thread
+ * dispatcher that ad callbacks from other threads go through, and achievements reported through
+ * the sign-in.
  */
 using System.Linq;
+using System.Threading;
 using Atlas;
 using FENBENOR;
 using UnityEngine;
@@ -28,6 +30,30 @@ namespace DiscoDave.Tests
 				Assert.False(ads.HasInterstitial());
 				Run("frames 1");
 			}
+		}
+
+		[Fact]
+		public void ActionsDispatchedFromOtherThreadsAllRunOnTheMainThread()
+		{
+			Start();
+			var dispatcher = Object.FindObjectOfType<MainThreadDispatcher>();
+			int ran = 0;
+			var together = new Barrier(4);
+			var threads = Enumerable.Range(0, 4).Select(_ => new Thread(() =>
+			{
+				together.SignalAndWait();
+				for (var i = 0; i < 5000; i++)
+				{
+					dispatcher.Dispatch(() => ran++);
+					Thread.SpinWait(100);
+				}
+			})).ToList();
+			threads.ForEach(thread => thread.Start());
+			for (var frame = 0; frame < 20100 && ran < 20000; frame++)
+			{
+				Run("frames 1");
+			}
+			Assert.Equal(20000, ran);
 		}
 
 		[Fact]

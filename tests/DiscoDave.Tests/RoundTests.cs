@@ -1,11 +1,12 @@
 /*
  * A round as the player meets it: bouncing on the board, scoring and combos, the revive offer, the
- * game-over payout and the coin multiplier, the rate-us offer, pausing, suspending, the tutorial
- * and the character's theme.
+ * game-over payout and the coin multiplier, the rate-us offer, pausing, suspending, the tutorial,
+ * the character's theme and the DJ desk's highlight flashes.
  */
 using Console = System.Console;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Atlas;
 using FENBENOR.IAP;
@@ -215,6 +216,36 @@ namespace DiscoDave.Tests
 			Run("drag 500 500 800 500");
 			Assert.True(Profile.PlayedTutorial);
 			Assert.True(Shown("Canvas/Gameplay/Pause"));
+		}
+
+		[Fact]
+		public void ALostTutorialRoundTypesTheWholeTipOnReplay()
+		{
+			Start(playedTutorial: false);
+			Run("tap Canvas/MainMenu/Play");
+			Run("frames 1");
+			Jump(true);
+			Assert.NotEqual("LAND ON THE COLOUR OF THE LIGHTS", Text("Canvas/Tutorial1/Text"));
+			LoseRound();
+
+			Jump(true);
+			Run("frames 300");
+			Assert.Equal("LAND ON THE COLOUR OF THE LIGHTS", Text("Canvas/Tutorial1/Text"));
+		}
+
+		[Fact]
+		public void OverlappingHighlightsEndOnTheSetColour()
+		{
+			var material = new Material("Desk");
+			var desk = new GameObject("Desk", typeof(DjDeskVisuals)).GetComponent<DjDeskVisuals>();
+			typeof(DjDeskVisuals).GetField("_deskLightMaterial", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(desk, material);
+			typeof(DjDeskVisuals).GetField("_burstCurve", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(desk, AnimationCurve.Linear(0, 0, 1, 1));
+			desk.SetColor(Color.red);
+			desk.Highlight();
+			Run("frames 3");
+			desk.Highlight();
+			Run("frames 20");
+			Assert.Equal(Color.red, material.GetColor("_Emission"));
 		}
 
 		[Fact]
