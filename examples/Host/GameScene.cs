@@ -245,7 +245,7 @@ namespace Host
 		}
 
 		/// <summary>Fills serialized fields by name, as the scene file does.</summary>
-		static void Set(object target, params object[] fieldsAndValues)
+		public static void Set(object target, params object[] fieldsAndValues)
 		{
 			for (var i = 0; i < fieldsAndValues.Length; i += 2)
 			{

@@ -6,7 +6,6 @@
 using Console = System.Console;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Atlas;
 using FENBENOR.IAP;
@@ -238,8 +237,7 @@ namespace DiscoDave.Tests
 		{
 			var material = new Material("Desk");
 			var desk = new GameObject("Desk", typeof(DjDeskVisuals)).GetComponent<DjDeskVisuals>();
-			typeof(DjDeskVisuals).GetField("_deskLightMaterial", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(desk, material);
-			typeof(DjDeskVisuals).GetField("_burstCurve", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(desk, AnimationCurve.Linear(0, 0, 1, 1));
+			GameScene.Set(desk, "_deskLightMaterial", material, "_burstCurve", AnimationCurve.Linear(0, 0, 1, 1));
 			desk.SetColor(Color.red);
 			desk.Highlight();
 			Run("frames 3");
