@@ -199,8 +199,8 @@ namespace DiscoDave {
     }
 
     /// <summary>
-    /// Uses the same precedence as Configurebutton and ButtonHandler: play, then price, then
-    /// unlock, then locked. Unlike Configurebutton, it does not check network reachability.
+    /// Uses the same precedence as ConfigureButton and ButtonHandler: play, then price, then
+    /// unlock, then locked. Unlike ConfigureButton, it does not check network reachability.
     /// </summary>
     private string GetButtonText(ScrollItem item) {
       CharacterUnlockStats unlockStats = item.UnlockStats;
@@ -217,14 +217,14 @@ namespace DiscoDave {
 
     /// <summary>
     /// SnappingScroll calls this with a scroll position, which indexes _scrollItems directly. The
-    /// final button text is GetButtonText's result, because it is written after Configurebutton.
+    /// final button text is GetButtonText's result, because it is written after ConfigureButton.
     /// </summary>
     private void OnItemFocus(int itemIndex) {
       ScrollItem focusedItem = _scrollItems[itemIndex];
 
       _characterNameText.text = focusedItem.CharacterData.Name;
       _characterDescriptionText.text = focusedItem.CharacterData.Description;
-      Configurebutton(focusedItem.UnlockStats);
+      ConfigureButton(focusedItem.UnlockStats);
       _buttonText.text = GetButtonText(focusedItem);
     }
 
@@ -232,7 +232,7 @@ namespace DiscoDave {
     /// Chooses between showing the action button and showing the locked label. A cross-promoted
     /// character counts as unlockable only while the device reports some network reachability.
     /// </summary>
-    private void Configurebutton(CharacterUnlockStats stats) {
+    private void ConfigureButton(CharacterUnlockStats stats) {
       if (CanPlayWith(stats)) {
         _buttonText.text = _localizer.Get("PLAY");
         _button.gameObject.SetActive(true);
@@ -361,7 +361,7 @@ namespace DiscoDave {
     /// frame, so the count read before the loop stays valid while it runs.
     /// </summary>
     private void EmptyList() {
-      Transform t = _snappingScroll.transform.GetChild(0).transform;
+      Transform t = _snappingScroll.transform.GetChild(0);
       int childCount = t.childCount;
       for (int i = childCount - 1; i >= 0; --i) {
         Destroy(t.GetChild(i).gameObject);

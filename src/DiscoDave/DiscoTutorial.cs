@@ -101,7 +101,7 @@ namespace DiscoDave
 			_characterEvents.Add(CharacterEvent.DaveMoved, TutorialEvents.DaveMoved);
 		}
 
-		public static TutorialEvent Translatate(CharacterEvent cevent)
+		public static TutorialEvent Translate(CharacterEvent cevent)
 		{
 			var e = TutorialEvents.Empty;
 			if(!_characterEvents.TryGetValue(cevent, out e)){

@@ -48,13 +48,13 @@ namespace DiscoDave
 		{
 			// This holds the stored next-gift time. When none is stored, the profile returns the
 			// current ticks, so the first gift is available at once.
-			var lastTaken = new DateTime(_playerProfile.NextFreeGift());
+			var nextGift = new DateTime(_playerProfile.NextFreeGift());
 
 			var now = DateTime.Now;
 			
 			return new FreeGiftStatus{
-				Available = now >= lastTaken,
-				UntilAvailable = (lastTaken - now),
+				Available = now >= nextGift,
+				UntilAvailable = nextGift - now,
 				Coins = _giftCoins
 			};
 		}

@@ -147,7 +147,7 @@ namespace DiscoDave
 						OnTurnEnded();
 						yield break;
 					}
-					_tutorial.Consume(TutorialEventTranslator.Translatate(characterEvent));
+					_tutorial.Consume(TutorialEventTranslator.Translate(characterEvent));
 				}
 
 				_character.transform.position = _board.TilePosition(_character.X, _character.Z) + Vector3.up * _character.Height;
@@ -162,7 +162,7 @@ namespace DiscoDave
 				_tutorial.Consume(TutorialEvents.UserSwiped);
 				if (_character.Move(swipe.Direction, Board.SIZE)) {
 					_movedThisJump = true;
-					_tutorial.Consume(TutorialEventTranslator.Translatate(CharacterEvent.DaveMoved));
+					_tutorial.Consume(TutorialEventTranslator.Translate(CharacterEvent.DaveMoved));
 				}
 			}
 		}

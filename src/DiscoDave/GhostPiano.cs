@@ -39,8 +39,8 @@ namespace DiscoDave
             {
                 // Keys are picked with repeats, so one key can get two presses writing its
                 // rotation at once.
-                var version = 4;
-                for (int j = 0; j < version; j++)
+                var picks = 4;
+                for (int j = 0; j < picks; j++)
                 {
                     var index = Random.Range(0, _keys.Length);
                     StartCoroutine(PlayKey(_keys[index], timeSpan));

@@ -399,9 +399,9 @@ namespace DiscoDave
             if(!_playerProfile.PlayedTutorial)
             {
                 var coroutines = AtlasExtensions.Resolve<Coroutines>();
-                var ds = new DiscoTutorial(_game, _playerProfile, _screenStack, coroutines);
+                var tutorial = new DiscoTutorial(_game, _playerProfile, _screenStack, coroutines);
 
-                AtlasExtensions.RegisterSingleton<ITutorial>(ds);
+                AtlasExtensions.RegisterSingleton<ITutorial>(tutorial);
             }
             else
             {

@@ -36,23 +36,23 @@ namespace DiscoDave
 		private const int ACHIEVEMENT_PROGRESS_COMPLETE = 100;
 		private const int ACHIEVEMENT_PROGRESS_INIT = 0;
 		//achievements
-		internal int GetAchievementProgress(AchievementId _id) {
+		internal int GetAchievementProgress(AchievementId id) {
 			// The key is the achievement id itself with no prefix, so achievement ids share the
 			// key space with the other keys here.
-			return PlayerPrefs.GetInt (_id.Id, ACHIEVEMENT_PROGRESS_INIT);
+			return PlayerPrefs.GetInt (id.Id, ACHIEVEMENT_PROGRESS_INIT);
 		}
 
-		internal bool IsAchievementComplete(AchievementId _id) {
+		internal bool IsAchievementComplete(AchievementId id) {
 			// An achievement is complete only at exactly 100, so other values count as incomplete.
-			return GetAchievementProgress (_id) == ACHIEVEMENT_PROGRESS_COMPLETE;
+			return GetAchievementProgress (id) == ACHIEVEMENT_PROGRESS_COMPLETE;
 		}
 
-		internal void SetAchievementProgress(AchievementId _id, int progress) {
-			PlayerPrefs.SetInt (_id.Id, progress);
+		internal void SetAchievementProgress(AchievementId id, int progress) {
+			PlayerPrefs.SetInt (id.Id, progress);
 		}
 
-		internal void CompleteAchievement(AchievementId _id) {
-			SetAchievementProgress (_id, ACHIEVEMENT_PROGRESS_COMPLETE);
+		internal void CompleteAchievement(AchievementId id) {
+			SetAchievementProgress (id, ACHIEVEMENT_PROGRESS_COMPLETE);
 		}
 		private string _defaultCharacterId;
 		private int _initialCoins;

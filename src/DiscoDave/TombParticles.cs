@@ -22,8 +22,8 @@ namespace DiscoDave
 			}
 
 			// The integer Range excludes its maximum, giving 1 to 7 picks.
-			var version = Random.Range(1, 8);
-			for (int i = 0; i < version; i++)
+			var picks = Random.Range(1, 8);
+			for (int i = 0; i < picks; i++)
 			{
 				var index = Random.Range(0, _candlelights.Length);
 				_candlelights[index].gameObject.SetActive(false);
