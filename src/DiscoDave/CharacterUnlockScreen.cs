@@ -90,8 +90,8 @@ namespace DiscoDave {
 
       _uiActivator.AddGroup(SHOW_WHEN_BECAME_VISIBLE, new GameObject[] {
         this.gameObject,
-        _backButton.gameObject,
-        _coinView.gameObject,
+        _backButton,
+        _coinView,
         _loterryContent.gameObject,
         _unlockButton,
         _canvas3DCamera,
@@ -114,7 +114,6 @@ namespace DiscoDave {
       _uiActivator.AddGroup(HIDE_DURING_ANIMATION, new GameObject[] {
         _backButton,
         _coinView,
-        _unlockButton,
         _unlockButton,
         _playButton,
         _newMessageText.gameObject,
@@ -246,8 +245,8 @@ namespace DiscoDave {
 
       Transform charTransform = _unlockedCharacterGo.transform;
       charTransform.SetParent(_musicBoxCharacterParent, false);
-      charTransform.transform.localScale = new Vector3(0.23f, 0.23f, 0.23f);
-      charTransform.transform.localRotation = Quaternion.Euler(0f, -90f, 0f);
+      charTransform.localScale = new Vector3(0.23f, 0.23f, 0.23f);
+      charTransform.localRotation = Quaternion.Euler(0f, -90f, 0f);
 
       _musicBoxAnimation.Play(ANIMATION_NAME);
       return _musicBoxAnimation[ANIMATION_NAME].length;

@@ -54,7 +54,7 @@ namespace DiscoDave
         {
             var fromColor = new Color(1, 1, 1, 0.8f);
             // Target copied at start so that SetColor calls during the loop do not move it.
-            _toColor = new Color(_color.r, _color.g, _color.b, _color.a);
+            _toColor = _color;
 
             var burstTime = 0.4f;
             var t = 0f;

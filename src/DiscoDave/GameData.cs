@@ -45,8 +45,8 @@ namespace DiscoDave
 		
 		public Character BuildCharacter (CharacterDef data){
 			var prefab = PrefabForCharacter(data);
-			var instance = (GameObject)GameObject.Instantiate(prefab);
-			var holderGO = (GameObject)GameObject.Instantiate(_characterHolderPrefab.gameObject);
+			var instance = GameObject.Instantiate(prefab);
+			var holderGO = GameObject.Instantiate(_characterHolderPrefab.gameObject);
 
 			var charHolder = holderGO.GetComponent<Character>();
 			

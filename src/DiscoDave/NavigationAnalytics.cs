@@ -40,7 +40,7 @@ namespace DiscoDave
 		{
 			var top = stack.Top();
 			if(_trackedScreens.ContainsKey(top.Id)){
-				var count = ++_trackedScreens[top.Id];
+				_trackedScreens[top.Id]++;
 				LogScreenPush(top.Id);
 			}
 		}
@@ -59,7 +59,7 @@ namespace DiscoDave
 			foreach(var entry in _trackedScreens){
 				// Counts add up from construction and are never reset, so each LogSession reports
 				// totals so far.
-				evnt.Add(entry.Key.ToString(), (float)entry.Value);
+				evnt.Add(entry.Key.ToString(), entry.Value);
 			}
 
 			_analytics.Log(evnt);

@@ -244,14 +244,13 @@ namespace DiscoDave
 
             foreach (var item in _items)
             {
-                var itemHnd = item;
-                var distToFocus = DistToFocus(itemHnd, contentOffset, scrollWidth);
+                var distToFocus = DistToFocus(item, contentOffset, scrollWidth);
                 // Proximity is 1 at the centre and 0 at or beyond the radius. A distance of 80
                 // gives 0.5, which with the defaults lerps to a scale of 200.
                 var proximity = 1 - Mathf.Min(distToFocus / snapProximity, 1);
 
                 var scale = Mathf.Lerp(_itemNormalScale, _itemSnappedScale, proximity);
-                itemHnd.transform.localScale = new Vector3(scale, scale, scale);
+                item.transform.localScale = new Vector3(scale, scale, scale);
             }
         }
 
@@ -322,13 +321,11 @@ namespace DiscoDave
         {
             // Snapped is true for the whole easing phase, not only on arrival. SnappedItemIndex is
             // whichever item is currently nearest.
-            var paramz = new ScrollState()
+            return new ScrollState()
             {
                 Snapped = _state == State.Snapping,
                 SnappedItemIndex = _focusedItemIndex
             };
-
-            return paramz;
         }
     }
 }

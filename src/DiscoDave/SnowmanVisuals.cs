@@ -64,13 +64,12 @@ namespace DiscoDave
 			}
 			if (_handL != null)
 			{
-				// Multiplying by identity leaves the rotation unchanged. The factor 15·deltaTime
-				// closes about 25% of the gap per frame at 60 fps.
-				_handL.localRotation = Quaternion.Lerp(_handL.localRotation, Quaternion.Euler(0, 0, -HAND_ROT_ANGLE * _meanSpectrum) * Quaternion.identity, 10 * 1.5f * Time.deltaTime);
+				// The factor 15·deltaTime closes about 25% of the gap per frame at 60 fps.
+				_handL.localRotation = Quaternion.Lerp(_handL.localRotation, Quaternion.Euler(0, 0, -HAND_ROT_ANGLE * _meanSpectrum), 10 * 1.5f * Time.deltaTime);
 			}
 			if (_handR != null)
 			{
-				_handR.localRotation = Quaternion.Lerp(_handR.localRotation, Quaternion.Euler(-HAND_ROT_ANGLE * _meanSpectrum, 0, 0) * Quaternion.identity, 10 * 1.5f * Time.deltaTime);
+				_handR.localRotation = Quaternion.Lerp(_handR.localRotation, Quaternion.Euler(-HAND_ROT_ANGLE * _meanSpectrum, 0, 0), 10 * 1.5f * Time.deltaTime);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace FENBENOR
 			var rnd = new Random();
 			while (n > 1)
 			{
-				int k = (rnd.Next(0, n)%n);
+				int k = rnd.Next(0, n);
 				n--;
 				T value = list[k];
 				list[k] = list[n];

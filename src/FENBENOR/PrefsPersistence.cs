@@ -11,9 +11,8 @@ namespace FENBENOR
 	{
 		public T Get<T>(string key)
 		{
-			string deserialized = PlayerPrefs.GetString(key);
-			T s = Deserialize<T>(deserialized);
-			return s;
+			string serialized = PlayerPrefs.GetString(key);
+			return Deserialize<T>(serialized);
 		}
 
 		public void Store<T>(string key, T data)

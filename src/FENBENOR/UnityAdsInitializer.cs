@@ -15,8 +15,7 @@ namespace FENBENOR
 
 		void Start()
 		{
-			string gameId = null;
-			gameId = androidGameId;
+			string gameId = androidGameId;
 
 			if (Advertisement.isSupported && !Advertisement.isInitialized)
 			{
