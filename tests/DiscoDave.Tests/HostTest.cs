@@ -2,7 +2,7 @@
  * Runs the game as the host example starts it, on a fresh engine and a throw-away prefs file, and
  * drives it with the host's commands. Jump steers the character for one bounce, onto the target
  * colour or off it, moving when it can, and runs frames until it lands. PlayUntil lands on target
- * until the round reaches what it waits for, then lands off it and takes the game over.
+ * until the round reaches what it waits for, then LoseTurn lands off it and takes the game over.
  */
 using System;
 using System.IO;
@@ -109,6 +109,11 @@ namespace DiscoDave.Tests
 			{
 				Jump(true);
 			}
+			LoseTurn();
+		}
+
+		protected static void LoseTurn()
+		{
 			Jump(false);
 			Run("tap Canvas/Revive/Cancel");
 		}

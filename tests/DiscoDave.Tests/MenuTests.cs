@@ -172,8 +172,7 @@ namespace DiscoDave.Tests
 			GameScene.Config = BuildConfigType.Testing;
 			Start();
 			Run("tap Canvas/MainMenu/Play");
-			Jump(false);
-			Run("tap Canvas/Revive/Cancel");
+			LoseTurn();
 			int coins = Profile.Coins;
 			Run("tap Canvas/GameOver/Cheats");
 			Run("tap Canvas/Cheats/AddCoins");

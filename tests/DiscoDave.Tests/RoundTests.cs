@@ -139,8 +139,7 @@ namespace DiscoDave.Tests
 
 		private static void LoseRound()
 		{
-			Jump(false);
-			Run("tap Canvas/Revive/Cancel");
+			LoseTurn();
 			Run("tap Canvas/GameOver/Replay");
 			Run("frames 1");
 		}
